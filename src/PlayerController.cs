@@ -30,6 +30,7 @@ public class PlayerController : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		characterController = GetComponent<CharacterController>();
+		originalRotation = transform.localRotation;
 	}
 
 	void FixedUpdate () {

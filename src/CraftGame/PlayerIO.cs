@@ -197,10 +197,12 @@ namespace CraftGame {
             int yPos = Mathf.RoundToInt(blockRemove.position.y);
             int zPos = Mathf.RoundToInt(blockRemove.position.z);
 
-            // A permeable, non-liquid block in the add cell is removed instead of the aimed block.
+            // A permeable block other than air or liquid (grass, flowers) in the add cell is removed
+            // instead of the aimed block.
             // The chunk is always taken from the remove position.
             if (gm.blockManager.GetBlockType(world.map[(int)blockAdd.transform.position.x, (int)blockAdd.transform.position.y, (int)blockAdd.transform.position.z]).isPermeable()) {
-                if (gm.blockManager.GetBlockType(world.map[(int)blockAdd.transform.position.x, (int)blockAdd.transform.position.y, (int)blockAdd.transform.position.z]).category != Category_TYPE.LIQUID) {
+                if (gm.blockManager.GetBlockType(world.map[(int)blockAdd.transform.position.x, (int)blockAdd.transform.position.y, (int)blockAdd.transform.position.z]).category != EBlockCategory.Liquid
+                    && gm.blockManager.GetBlockType(world.map[(int)blockAdd.transform.position.x, (int)blockAdd.transform.position.y, (int)blockAdd.transform.position.z]).category != EBlockCategory.Air) {
                     world.GetActualChunk(xPos, yPos, zPos).SetBlock((int)blockAdd.transform.position.x, (int)blockAdd.transform.position.y, (int)blockAdd.transform.position.z, (byte)0);
                 }
                 else {

@@ -1,0 +1,11 @@
+namespace CraftGame
+{
+	public enum EBlockCategory
+	{
+		Air,
+		Normal,
+		Grass,
+		Flower,
+		Liquid
+	}
+}
