@@ -48,8 +48,8 @@ public static class Play
 					Engine.Frame();
 				return;
 			case "click":
-				GameObject.Find(words[1]).SendMessage(words[2], words.Length > 3 ? words[3] : null);
-				break;
+				Engine.Frame(() => GameObject.Find(words[1]).SendMessage(words[2], words.Length > 3 ? words[3] : null));
+				return;
 			case "tap":
 				Engine.Tap(Number(words[1]), Number(words[2]));
 				break;
