@@ -93,13 +93,13 @@ public class PlayTests : GameTest
 	{
 		Run("click MainMenu CreateWorld", "frames 6", "click MenuManager BuildLines");
 		Run("look 20.5 11 20.5 90 0", "click Player BuildBlockAction");
-		Assert.Equal(0, World.map[20, 10, 21] == 1 ? 1 : 0);
+		Assert.NotEqual(1, World.map[20, 10, 21]);
 
 		Run("look 26.5 11 20.5 90 0", "click Player BuildBlockAction");
 
 		for (int x = 20; x <= 26; x++)
 			Assert.Equal(1, World.map[x, 10, 21]);
-		Assert.Equal(0, World.map[27, 10, 21] == 1 ? 1 : 0);
+		Assert.NotEqual(1, World.map[27, 10, 21]);
 	}
 
 	[Fact]
