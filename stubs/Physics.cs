@@ -64,13 +64,12 @@ namespace UnityEngine
 		public static bool Raycast(Ray pRay, out RaycastHit pHit, float pDistance)
 		{
 			pHit = new RaycastHit { distance = pDistance };
-			foreach (GameObject gameObject in Engine.objects)
+			foreach (MeshCollider collider in Object.FindObjectsOfType(typeof(MeshCollider)))
 			{
-				MeshCollider collider = gameObject.GetComponent<MeshCollider>();
-				if (collider == null || collider.sharedMesh == null || !gameObject.activeInHierarchy)
+				if (collider.sharedMesh == null)
 					continue;
-				Vector3 position = gameObject.transform.position;
-				Quaternion rotation = gameObject.transform.rotation;
+				Vector3 position = collider.transform.position;
+				Quaternion rotation = collider.transform.rotation;
 				Vector3[] vertices = collider.sharedMesh.vertices;
 				int[] triangles = collider.sharedMesh.triangles;
 				for (int i = 0; i + 2 < triangles.Length; i += 3)
@@ -93,7 +92,7 @@ namespace UnityEngine
 					pHit.normal = Vector3.Dot(normal, pRay.direction) > 0 ? -normal : normal;
 					pHit.point = pRay.origin + pRay.direction * distance;
 					pHit.distance = distance;
-					pHit.transform = gameObject.transform;
+					pHit.transform = collider.transform;
 				}
 			}
 			return pHit.transform != null;
@@ -127,16 +126,7 @@ namespace UnityEngine
 		/// </summary>
 		public static Camera main
 		{
-			get
-			{
-				foreach (GameObject gameObject in Engine.objects)
-				{
-					Camera camera = gameObject.GetComponent<Camera>();
-					if (camera != null && camera.enabled && gameObject.activeInHierarchy)
-						return camera;
-				}
-				return null;
-			}
+			get { return (Camera)System.Array.Find(FindObjectsOfType(typeof(Camera)), camera => ((Camera)camera).enabled); }
 		}
 
 		/// <summary>
