@@ -1,5 +1,6 @@
 using CraftGame;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -24,7 +25,7 @@ public class WorldTests : GameTest
 		}
 
 		Generate(0);
-		Assert.DoesNotContain(Enumerable(World.map), block => block > 2);
+		Assert.DoesNotContain(World.map.Cast<byte>(), block => block > 2);
 		// The top and bottom layers of a chunk inside the world (air lies under y = 1): 256 faces
 		// each, and 64 each on the chunk's sides.
 		Assert.Equal(640 * 4, Vertices("Chunk 1,0,1"));
@@ -33,12 +34,6 @@ public class WorldTests : GameTest
 		Vector3 player = GameObject.Find("Player").transform.position;
 		Assert.Equal(new Vector2(24, 24), new Vector2(player.x, player.z));
 		Assert.InRange(player.y, 11.01f, 12);
-	}
-
-	static System.Collections.Generic.IEnumerable<byte> Enumerable(byte[,,] pMap)
-	{
-		foreach (byte block in pMap)
-			yield return block;
 	}
 
 	[Fact]
