@@ -15,10 +15,19 @@ namespace ChartboostSDK
 		NoAdFound
 	}
 
-	public static class Chartboost
+	/// <summary>
+	/// The service's object in the first level: it reports that it started.
+	/// </summary>
+	public class Chartboost : MonoBehaviour
 	{
 		public static event Action<CBLocation, CBImpressionError> didFailToLoadInterstitial;
 		public static event Action onChartboostInitialized;
+
+		void Start()
+		{
+			if (onChartboostInitialized != null)
+				onChartboostInitialized();
+		}
 
 		/// <summary>
 		/// No ad is to be had here, so loading always fails.

@@ -115,11 +115,17 @@ public class EngineRulesTests : GameTest
 		Assert.DoesNotContain("show()", Output(ad.Show));
 		ad.Destroy();
 		Assert.DoesNotContain(ad, controller.AdList);
+
+		new AdMobAd(AdType.AUTO);
+		new AdMobAd(AdType.AUTO);
+		Assert.Equal(count + 2, Regex.Matches(Output(controller.RemoveAllAds), @"remove\(\)").Count);
+		Assert.Empty(controller.AdList);
 	}
 
 	[Fact]
 	public void InterstitialShowsOnceAPeriodAndNotWhileAdsAreOff()
 	{
+		Assert.Contains("Chartboost:didFailToLoadInterstitial: NoAdFound", Output(Play.Start));
 		InterstitialAd.iCanStartInterest = true;
 		string log = Output(() => { InterstitialAd.Show(); InterstitialAd.Show(); });
 		Assert.Single(Regex.Matches(log, @"AdMobInterstitial\.show\(\)"));

@@ -132,7 +132,7 @@ public static class Play
 	}
 
 	/// <summary>
-	/// Level 0: the main menu with its panels, the loading screen, the ads and a camera.
+	/// Level 0: the main menu with its panels, the loading screen, the ads, the ad service and a camera.
 	/// </summary>
 	public static void MainMenu()
 	{
@@ -152,6 +152,7 @@ public static class Play
 		ads.AddComponent<InterstitialAd>();
 		ads.AddComponent<PeriodicalInterstitial>();
 		Make("Banner").AddComponent<AdSpace>();
+		Make("Chartboost").AddComponent<ChartboostSDK.Chartboost>();
 		Make("Main Camera").AddComponent<Camera>();
 	}
 

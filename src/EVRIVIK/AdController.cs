@@ -91,7 +91,7 @@ public class AdController : MonoSingletonPersistent<AdController>
 	*/
 	public void RemoveAllAds()
 	{
-		AdList.ForEach( delegate(AdBase ad)
+		new System.Collections.Generic.List<AdBase>(AdList).ForEach( delegate(AdBase ad)
 	  	 { 
 			ad.Destroy(); 
 		 }
