@@ -57,17 +57,23 @@ namespace MelleNex
 }
 
 /// <summary>
-/// Moves its CharacterController each frame: inputMoveDirection at 6 units a second, and down at 10.
+/// Moves its CharacterController each physics step: inputMoveDirection at 6 units a second, and
+/// down at up to 10. inputJump on the ground sends it up at 6, and gravity (18) brings it back.
 /// </summary>
 [RequireComponent(typeof(CharacterController))]
 public class CharacterMotor : MonoBehaviour
 {
 	public Vector3 inputMoveDirection = Vector3.zero;
 	public bool inputJump;
+	float verticalSpeed = -10;
 
-	void Update()
+	void FixedUpdate()
 	{
-		GetComponent<CharacterController>().Move((inputMoveDirection * 6 + Vector3.down * 10) * Time.deltaTime);
+		CharacterController controller = GetComponent<CharacterController>();
+		if (inputJump && controller.isGrounded)
+			verticalSpeed = 6;
+		verticalSpeed = Math.Max(verticalSpeed - 18 * Time.deltaTime, -10);
+		controller.Move((inputMoveDirection * 6 + Vector3.up * verticalSpeed) * Time.deltaTime);
 	}
 }
 

@@ -144,11 +144,16 @@ public class PlayTests : GameTest
 
 		Run("touch 150 250 Moved 0 100");
 		Assert.Equal(new Vector3(0, 0, 1), Get<CharacterMotor>("Player").inputMoveDirection);
-		Assert.True(GameObject.Find("Player").transform.position.z > start.z);
 
 		Run("touch 1000 400 Moved 100 0");
+		Assert.True(GameObject.Find("Player").transform.position.z > start.z);
 		Assert.Equal(10, GameObject.Find("Player").transform.eulerAngles.y, 3);
 		Assert.Equal(new Vector3(0, 0, 0), Get<CharacterMotor>("Player").inputMoveDirection);
+
+		Run("click Player Jump", "frames 5");
+		Assert.True(GameObject.Find("Player").transform.position.y > start.y);
+		Run("frames 30");
+		Assert.Equal(start.y, GameObject.Find("Player").transform.position.y);
 	}
 
 	[Fact]

@@ -181,6 +181,7 @@ public static class Play
 		playerIO.blockAdd = Make("BlockAdd").transform;
 		playerIO.blockRemove = Make("BlockRemove").transform;
 		playerIO.showLine = Make("ShowLine").transform;
+		gm.player.AddComponent<CharacterMotor>();
 		FPSTouchController touch = gm.player.AddComponent<FPSTouchController>();
 		touch.joyStickMove = Make("Joystick");
 		touch.stickMove = Make("Stick");
@@ -188,7 +189,6 @@ public static class Play
 		touch.rotateSpeed = 5;
 		gm.player.AddComponent<FPSInputController>();
 		gm.player.AddComponent<MouseLook>();
-		gm.player.AddComponent<CharacterMotor>();
 		gm.camera = Make("Main Camera", gm.player);
 		gm.camera.AddComponent<Camera>();
 		gm.camera.AddComponent<MouseLook>();
