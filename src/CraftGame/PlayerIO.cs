@@ -201,8 +201,8 @@ namespace CraftGame {
             // instead of the aimed block.
             // The chunk is always taken from the remove position.
             if (gm.blockManager.GetBlockType(world.map[(int)blockAdd.transform.position.x, (int)blockAdd.transform.position.y, (int)blockAdd.transform.position.z]).isPermeable()) {
-                if (gm.blockManager.GetBlockType(world.map[(int)blockAdd.transform.position.x, (int)blockAdd.transform.position.y, (int)blockAdd.transform.position.z]).category != EBlockCategory.Liquid
-                    && gm.blockManager.GetBlockType(world.map[(int)blockAdd.transform.position.x, (int)blockAdd.transform.position.y, (int)blockAdd.transform.position.z]).category != EBlockCategory.Air) {
+                EBlockCategory category = gm.blockManager.GetBlockType(world.map[(int)blockAdd.transform.position.x, (int)blockAdd.transform.position.y, (int)blockAdd.transform.position.z]).category;
+                if (category != EBlockCategory.Liquid && category != EBlockCategory.Air) {
                     world.GetActualChunk(xPos, yPos, zPos).SetBlock((int)blockAdd.transform.position.x, (int)blockAdd.transform.position.y, (int)blockAdd.transform.position.z, (byte)0);
                 }
                 else {
