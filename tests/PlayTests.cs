@@ -86,6 +86,9 @@ public class PlayTests : GameTest
 
 		Run("frames 10", "click Player BuildBlockAction");
 		Assert.Equal(1, World.map[24, 9, 24]);
+
+		Run("look 24.5 11 23.5 -90 0");
+		Assert.DoesNotContain("Error", Output(() => Run("click Player DestroyBlockAction", "click Player BuildBlockAction")));
 	}
 
 	[Fact]

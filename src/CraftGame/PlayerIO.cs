@@ -87,6 +87,7 @@ namespace CraftGame {
                         showLine.position = new Vector3(0f, -100f, 0f);
                         showLine.localScale = new Vector3(1f, 1f, 1f);
                         lineStartPos = Vector3.zero;
+                        lineStarted = false;
                     }
                 }
             }
@@ -175,6 +176,10 @@ namespace CraftGame {
         }
 
         public void BuildBlock(Vector3 pPos) {
+            // A marker parked at y = -100 aims at nothing, so nothing is built.
+            if (pPos.y < 0) {
+                return;
+            }
             // Marker positions are whole numbers held as floats, so rounding gives exact cell
             // indices.
             int xPos = Mathf.RoundToInt(pPos.x);
@@ -193,6 +198,9 @@ namespace CraftGame {
         }
 
         public void DestroyBlock() {
+            if (blockRemove.position.y < 0) {
+                return;
+            }
             int xPos = Mathf.RoundToInt(blockRemove.position.x);
             int yPos = Mathf.RoundToInt(blockRemove.position.y);
             int zPos = Mathf.RoundToInt(blockRemove.position.z);
