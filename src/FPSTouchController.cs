@@ -65,8 +65,10 @@ public class FPSTouchController : MonoBehaviour {
                         touchMovePosBegin = (Vector2)joyStickMoveTransform.position;
                         touchMovePosAct = (Vector2)joyStickMoveTransform.position;
                     }
-
-                    touchMovePosAct = touch.position;
+                    else
+                    {
+                        touchMovePosAct = touch.position;
+                    }
                 }
 
 

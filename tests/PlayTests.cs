@@ -147,6 +147,8 @@ public class PlayTests : GameTest
 
 		Run("touch 150 250 Moved 0 100");
 		Assert.Equal(new Vector3(0, 0, 1), Get<CharacterMotor>("Player").inputMoveDirection);
+		Run("touch 150 250 Ended");
+		Assert.Equal(new Vector3(0, 0, 0), Get<CharacterMotor>("Player").inputMoveDirection);
 
 		Run("touch 1000 400 Moved 100 0");
 		Assert.True(GameObject.Find("Player").transform.position.z > start.z);
