@@ -100,6 +100,8 @@ public class EngineRulesTests : GameTest
 	{
 		AdController controller = AdController.Instance;
 		int count = controller.AdList.Count;
+		Assert.Contains("remove()", Output(Get<AdSpace>("Banner").ForceAdMob));
+		Assert.Equal(count, controller.AdList.Count);
 		AdMobAd ad = new AdMobAd(AdType.AUTO);
 		controller.AddAd(ad);
 		controller.AddAd(null);

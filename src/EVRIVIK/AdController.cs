@@ -32,7 +32,9 @@ public class AdController : MonoSingletonPersistent<AdController>
 		get
 		{
 			// Screen size in inches. A side over 5.5 counts as a tablet: 1200 px at 200 dpi gives
-			// 6 inches.
+			// 6 inches. With the dpi unknown (0) the size can't be told, and it counts as a phone.
+			if( Screen.dpi == 0 )
+				return false;
 			float x = Screen.width / Screen.dpi;
 			float y = Screen.height / Screen.dpi;
 			return (x > 5.5f || y > 5.5f);

@@ -180,7 +180,10 @@ public class AdSpace : MonoBehaviour
 		publisher = AdPublisher.AdMob;
 		_sizeUpdate = true;
 		_positionUpdate = true;
-		// This creates a new ad even when one exists, then re-sends position and size to it.
+		// An ad that exists is destroyed before the new one is created, then position and size are
+		// re-sent to the new one.
+		if( _ad != null )
+			_ad.Destroy();
 		InitializeNoCheck();
 	}
 	
