@@ -33,7 +33,7 @@ public class PlayerController : MonoBehaviour {
 		originalRotation = transform.localRotation;
 	}
 
-	void FixedUpdate () {
+	void Update () {
 		moveForward = Input.GetAxis("Vertical");
 		moveSide = Input.GetAxis("Horizontal");
 		Move ( moveForward, moveSide);
