@@ -19,7 +19,7 @@ namespace CraftGame {
         bool lineStarted;
 
         //the type of block to build
-        private byte activeBlockType = (byte)1;
+        private byte activeBlockType = 1;
         WorldScript world;
 
         void Start() {
@@ -42,8 +42,7 @@ namespace CraftGame {
                     Vector3 point = hit.point - (hit.normal / 2);
                     blockRemove.position = new Vector3(Mathf.Floor(point.x), Mathf.Floor(point.y), Mathf.Ceil(point.z));
                     point = hit.point + (hit.normal / 2);
-                    var temp = new Vector3(Mathf.Floor(point.x), Mathf.Floor(point.y), Mathf.Ceil(point.z));
-                    blockAdd.position = temp;
+                    blockAdd.position = new Vector3(Mathf.Floor(point.x), Mathf.Floor(point.y), Mathf.Ceil(point.z));
 
                     if (gm.buildLine) {
                         if (lineStarted) {
@@ -74,7 +73,7 @@ namespace CraftGame {
                             }
                             else {
                                 showLine.position = lineStartPos;
-                                showLine.localScale = new Vector3(1f, 1f, 1f);
+                                showLine.localScale = Vector3.one;
                             }
 
                         }
@@ -85,7 +84,7 @@ namespace CraftGame {
                     }
                     else {
                         showLine.position = new Vector3(0f, -100f, 0f);
-                        showLine.localScale = new Vector3(1f, 1f, 1f);
+                        showLine.localScale = Vector3.one;
                         lineStartPos = Vector3.zero;
                         lineStarted = false;
                     }
@@ -211,14 +210,14 @@ namespace CraftGame {
             if (gm.blockManager.GetBlockType(world.map[(int)blockAdd.transform.position.x, (int)blockAdd.transform.position.y, (int)blockAdd.transform.position.z]).isPermeable()) {
                 EBlockCategory category = gm.blockManager.GetBlockType(world.map[(int)blockAdd.transform.position.x, (int)blockAdd.transform.position.y, (int)blockAdd.transform.position.z]).category;
                 if (category != EBlockCategory.Liquid && category != EBlockCategory.Air) {
-                    world.GetActualChunk(xPos, yPos, zPos).SetBlock((int)blockAdd.transform.position.x, (int)blockAdd.transform.position.y, (int)blockAdd.transform.position.z, (byte)0);
+                    world.GetActualChunk(xPos, yPos, zPos).SetBlock((int)blockAdd.transform.position.x, (int)blockAdd.transform.position.y, (int)blockAdd.transform.position.z, 0);
                 }
                 else {
-                    world.GetActualChunk(xPos, yPos, zPos).SetBlock(xPos, yPos, zPos, (byte)0);
+                    world.GetActualChunk(xPos, yPos, zPos).SetBlock(xPos, yPos, zPos, 0);
                 }
             }
             else {
-                world.GetActualChunk(xPos, yPos, zPos).SetBlock(xPos, yPos, zPos, (byte)0);
+                world.GetActualChunk(xPos, yPos, zPos).SetBlock(xPos, yPos, zPos, 0);
             }
         }
 
