@@ -42,7 +42,7 @@ namespace CraftGame
             float scaleY = Screen.height/nativeHeight;
 
             //apply scale
-            GUI.matrix = Matrix4x4.TRS(new Vector3(0, 0, 0), Quaternion.identity, new Vector3(scaleX, scaleY, 1.0f));
+            GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, new Vector3(scaleX, scaleY, 1.0f));
 
 
             Vector2 size = new Vector2(btnTexture.width * 1.5f, btnTexture.height * 1.5f);

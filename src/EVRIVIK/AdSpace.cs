@@ -24,7 +24,7 @@ public class AdSpace : MonoBehaviour
 	private Vector3 _viewPortSize = new Vector3(0.75f,0.16f,0);
 	
 	[SerializeField]
-	private Vector3 _viewPortPosition = new Vector3(0,0,0);
+	private Vector3 _viewPortPosition = Vector3.zero;
 	
 	[SerializeField]
 	private AdType _adType = AdType.AUTO;
