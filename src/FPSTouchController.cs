@@ -62,8 +62,8 @@ public class FPSTouchController : MonoBehaviour {
 
                     if (touch.phase == TouchPhase.Ended)
                     {
-                        touchMovePosBegin = (Vector2)joyStickMoveTransform.position;
-                        touchMovePosAct = (Vector2)joyStickMoveTransform.position;
+                        touchMovePosBegin = joyStickMoveTransform.position;
+                        touchMovePosAct = joyStickMoveTransform.position;
                     }
                     else
                     {
@@ -90,8 +90,8 @@ public class FPSTouchController : MonoBehaviour {
                     // never also moves the player.
                     if (Input.touchCount < 2)
                     {
-                        touchMovePosBegin = (Vector2)joyStickMoveTransform.position;
-                        touchMovePosAct = (Vector2)joyStickMoveTransform.position;
+                        touchMovePosBegin = joyStickMoveTransform.position;
+                        touchMovePosAct = joyStickMoveTransform.position;
                     }
                 }
             }
@@ -100,15 +100,15 @@ public class FPSTouchController : MonoBehaviour {
         {
             // With no touches, begin and current positions are equal, so diffVector is zero and
             // the player stops.
-            touchMovePosBegin = (Vector2)joyStickMoveTransform.position;
-            touchMovePosAct = (Vector2)joyStickMoveTransform.position;
+            touchMovePosBegin = joyStickMoveTransform.position;
+            touchMovePosAct = joyStickMoveTransform.position;
         }
 
 
 
         /*                  JOYSTICK_MOVE                   */
         // joy and stick back to start pos
-        joyStickMoveTransform.position = (Vector3)jostickStartPos;
+        joyStickMoveTransform.position = jostickStartPos;
 
         // The knob sits at the drag point, capped 100 pixels from where the touch began. For
         // example, a 300-pixel drag along x puts it 100 pixels to the side.
@@ -117,11 +117,11 @@ public class FPSTouchController : MonoBehaviour {
         if (diffVector.magnitude < 100)
         {
 
-            stickMoveTransform.position = (Vector3)(touchMovePosBegin + diffVector);
+            stickMoveTransform.position = touchMovePosBegin + diffVector;
         }
         else
         {
-            stickMoveTransform.position = (Vector3)(touchMovePosBegin + diffVector.normalized * 100);
+            stickMoveTransform.position = touchMovePosBegin + diffVector.normalized * 100;
         }
 
         // movement
