@@ -15,9 +15,9 @@ public abstract class AdBase
 		// The list cleanup is skipped when no controller exists.
 		if( AdController.IsNull == false )
 		{
-			System.Collections.Generic.List<AdBase> instance = AdController.GetInstance().AdList;
-			if( instance.Contains(this) )
-				instance.Remove(this);
+			System.Collections.Generic.List<AdBase> adList = AdController.GetInstance().AdList;
+			if( adList.Contains(this) )
+				adList.Remove(this);
 		}
 	}
 	
