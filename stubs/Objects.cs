@@ -248,7 +248,7 @@ namespace UnityEngine
 		internal List<Transform> children = new List<Transform>();
 		public Vector3 localPosition;
 		public Quaternion localRotation = Quaternion.identity;
-		public Vector3 localScale = new Vector3(1, 1, 1);
+		public Vector3 localScale = Vector3.one;
 
 		/// <summary>
 		/// Setting it keeps the world position and rotation.
